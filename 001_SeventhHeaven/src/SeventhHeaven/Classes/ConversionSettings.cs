@@ -1,0 +1,7 @@
+namespace SeventhHeaven.Classes
+{
+    public class ConversionSettings
+    {
+        public string InstallPath { get; set; }
+    }
+}
