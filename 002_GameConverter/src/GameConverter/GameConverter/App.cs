@@ -37,17 +37,17 @@ public partial class App
         StandAloneGameConverter converter = new StandAloneGameConverter(steam_path);
         if (converter.IsGamePirated())
         {
-            System.Windows.Forms.Application.Exit();
+            System.Environment.Exit(1);
         }
 
         if (!converter.VerifyFullInstallation())
         {
-            System.Windows.Forms.Application.Exit();
+            System.Environment.Exit(1);
         }
 
         if (!converter.VerifyAdditionalFilesExist())
         {
-            System.Windows.Forms.Application.Exit();
+            System.Environment.Exit(1);
         }
 
         string FF7orInstallDir = ff7or_path;
