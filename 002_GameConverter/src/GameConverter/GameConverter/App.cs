@@ -8,9 +8,9 @@ public partial class App
     {
         if (e.Args.Length == 3)
         {
-            Console.WriteLine(e.Args[0].ToString());
-            Console.WriteLine(e.Args[1].ToString());
-            Console.WriteLine(e.Args[2].ToString());
+            Console.WriteLine(e.Args[0]);
+            Console.WriteLine(e.Args[1]);
+            Console.WriteLine(e.Args[2]);
 
             if (e.Args[0] == "run")
             {
