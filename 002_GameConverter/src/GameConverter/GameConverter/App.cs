@@ -32,9 +32,9 @@ public partial class App
             System.Environment.Exit(1);
         }
     }
-    private void RunConvert(string steam_path, string ff7or_path)
+    private void RunConvert(string steamPath, string ff7orInstallDir)
     {
-        StandAloneGameConverter converter = new StandAloneGameConverter(steam_path);
+        StandAloneGameConverter converter = new StandAloneGameConverter(steamPath);
         if (converter.IsGamePirated())
         {
             System.Environment.Exit(1);
@@ -50,17 +50,14 @@ public partial class App
             System.Environment.Exit(1);
         }
 
-        string FF7orInstallDir = ff7or_path;
+        converter.CopyGame(ff7orInstallDir);
 
-        converter.CopyGame(FF7orInstallDir);
-
-        converter.InstallPath = FF7orInstallDir;
+        converter.InstallPath = ff7orInstallDir;
 
         converter.CreateMissingDirectories();
-        string moviesPath = FF7orInstallDir + "\\data\\movies";
+        string moviesPath = ff7orInstallDir + "\\data\\movies";
         converter.CopyMovieFilesToFolder(moviesPath);
-        bool allMoviesExist = converter.AllMovieFilesExist(moviesPath);
-        if (!allMoviesExist)
+        if (!converter.AllMovieFilesExist(moviesPath))
         {
             converter.CopyMovieFilesToFolder(moviesPath);
         }
